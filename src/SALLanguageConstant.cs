@@ -51,7 +51,7 @@ namespace Elmerio.Sal.SymbolTable
             }
             set
             {
-                mName = "";
+                mName = value;
             }
         }
 

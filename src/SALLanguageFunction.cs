@@ -136,7 +136,7 @@ namespace Elmerio.Sal.SymbolTable
             }
             set
             {
-                mName = "";
+                mName = value;
             }
         }
 

@@ -87,6 +87,9 @@ namespace Elmerio.Sal.SymbolTable.Tests
             Assert.Equal(DataType.TypeDecimalNative, found.DataType);
             Assert.Equal("4", found.GetResolvedValue(table));
 
+            found.FullName = "MB_Custom";
+            Assert.Equal("MB_Custom", found.SymbolName);
+
             Assert.False(table.FindItem("true", ref found));
         }
 
@@ -129,6 +132,9 @@ namespace Elmerio.Sal.SymbolTable.Tests
             Assert.True(table.FindItem("SalDDEStartSession", ref found));
             Assert.False(((SALLanguageFunction)found).Implemented);
             Assert.Empty(Args(found));
+
+            found.FullName = "SalDDEStartSessionEx";
+            Assert.Equal("SalDDEStartSessionEx", found.SymbolName);
         }
     }
 }
