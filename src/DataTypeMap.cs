@@ -53,31 +53,31 @@ namespace Elmerio.Sal.SymbolTable
             if (dType == pType)
                 return true;
 
-            DataType[] rec;
-            if(!descMap.TryGetValue(dType, out rec))
+            DataType[] ancestors;
+            if(!descMap.TryGetValue(dType, out ancestors))
             {
                 List<DataType> parents = new List<DataType>();
                 FindParents(dType, parents);
-                rec = parents.ToArray();
-                descMap[dType] = rec;
+                ancestors = parents.ToArray();
+                descMap[dType] = ancestors;
             }
-            return Array.IndexOf(rec, pType) != -1;
+            return Array.IndexOf(ancestors, pType) != -1;
         }
 
         private static void FindParents(DataType dType, IList<DataType> parents)
         {
-            DescendantOfAttribute[] rec =
+            DescendantOfAttribute[] attributes =
                 typeof(DataType).GetField(dType.ToString()).GetCustomAttributes(typeof(DescendantOfAttribute), false) as DescendantOfAttribute[];
-            if(rec != null)
+            if(attributes != null)
             {
-                foreach(DescendantOfAttribute child in rec)
+                foreach(DescendantOfAttribute attribute in attributes)
                 {
                     // Each parent is visited only once even when it is reached along two paths,
                     // e.g. ParentWindow for TypeParentGrid via AnyGrid and via TopLevel.
-                    if(!parents.Contains(child.Parent))
+                    if(!parents.Contains(attribute.Parent))
                     {
-                        parents.Add(child.Parent);
-                        FindParents(child.Parent, parents);
+                        parents.Add(attribute.Parent);
+                        FindParents(attribute.Parent, parents);
                     }
                 }
             }
