@@ -164,34 +164,34 @@ namespace Elmerio.Sal.SymbolTable
                         }
                         
                         //load child nodes
-                        foreach (XmlNode node2 in node.ChildNodes)
+                        foreach (XmlNode childNode in node.ChildNodes)
                         {
 
                             // Empty elements are skipped, so they never overwrite a value set
                             // earlier.
-                            if (!string.IsNullOrEmpty(node2.InnerText))
+                            if (!string.IsNullOrEmpty(childNode.InnerText))
                             {
 
-                                switch (node2.Name)
+                                switch (childNode.Name)
                                 {
                                     case "sal_fcn":
-                                        salFcn.Name = node2.InnerText;
+                                        salFcn.Name = childNode.InnerText;
                                         break;
                                     case "implemented":
-                                        salFcn.Implemented = (node2.InnerText.ToUpper() == "Y");
+                                        salFcn.Implemented = (childNode.InnerText.ToUpper() == "Y");
                                         break;
                                     case "return_typ":
-                                        salFcn.ReturnType = MacroToTypeEnum(node2.InnerText);
+                                        salFcn.ReturnType = MacroToTypeEnum(childNode.InnerText);
                                         break;
                                     case "runtime_lib":
-                                        salFcn.RuntimeLibrary = node2.InnerText;
-                                        salFcn.WpfRuntimeLibrary = MapToWpfLib(node2.InnerText);
+                                        salFcn.RuntimeLibrary = childNode.InnerText;
+                                        salFcn.WpfRuntimeLibrary = MapToWpfLib(childNode.InnerText);
                                         break;
                                     case "runtime_namespace":
-                                        salFcn.RuntimeNamespace = node2.InnerText;
+                                        salFcn.RuntimeNamespace = childNode.InnerText;
                                         break;
                                     case "runtime_fcn":
-                                        salFcn.RuntimeFunction = node2.InnerText;
+                                        salFcn.RuntimeFunction = childNode.InnerText;
                                         break;
                                     case "runtime_args":
                                         // Depends on element order: runtime_args is parsed only if
@@ -199,7 +199,7 @@ namespace Elmerio.Sal.SymbolTable
                                         // repeated runtime_args appends its arguments again.
                                         if (salFcn.Implemented)
                                         {
-                                            salFcn.SetRuntimeArgs(node2.InnerText);
+                                            salFcn.SetRuntimeArgs(childNode.InnerText);
                                         }
                                         break;
                                 }
