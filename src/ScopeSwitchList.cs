@@ -15,16 +15,14 @@ namespace Elmerio.Sal.SymbolTable
         public void Add(ScopeSwitchType newSwitchType)
         {
 
-            ScopeSwitchInfo newSwitchInfo = new ScopeSwitchInfo(newSwitchType);
-            this.Add(newSwitchInfo);
+            this.Add(new ScopeSwitchInfo(newSwitchType));
 
         }
 
         public void Add(ScopeSwitchType newSwitchType, string newScopeName)
         {
 
-            ScopeSwitchInfo newSwitchInfo = new ScopeSwitchInfo(newSwitchType, newScopeName);
-            this.Add(newSwitchInfo);
+            this.Add(new ScopeSwitchInfo(newSwitchType, newScopeName));
 
         }
 
@@ -34,8 +32,7 @@ namespace Elmerio.Sal.SymbolTable
         public void Insert(int idx, ScopeSwitchType newSwitchType, string newScopeName)
         {
 
-            ScopeSwitchInfo newSwitchInfo = new ScopeSwitchInfo(newSwitchType, newScopeName);
-            this.Insert(idx, newSwitchInfo);
+            this.Insert(idx, new ScopeSwitchInfo(newSwitchType, newScopeName));
 
         }
 
