@@ -1,5 +1,3 @@
-using System;
-
 namespace Elmerio.Sal.SymbolTable
 {
     /// <summary>
@@ -84,34 +82,26 @@ namespace Elmerio.Sal.SymbolTable
         /// </summary>
         public void SetRuntimeArgs( string argItems )
         {
-            try
+            string[] items = argItems.Split(',');
+            int i;
+            FcnArgInfo argInfo;
+            string s;
+            for (i = 0; i < items.Length; i++)
             {
-                string[] items = argItems.Split(',');
-	            int i;
-                FcnArgInfo argInfo;
-                string s;
-                for (i = 0; i < items.Length; i++)
-                {
-                    argInfo = new FcnArgInfo();
-                    // After uppercasing, descriptive names such as "String" no longer match and
-                    // become TypeObject; only three-letter codes survive.
-                    s = items[i].Trim().ToUpper();
-                    argInfo.IsByRef = s.StartsWith("O");
-                    argInfo.ArgType = SALSymbolTable.MacroToTypeEnum(s.Substring(1));
-                    mArgList.Add(argInfo);
-                }
-
-                // The context argument always goes last, after the declared ones. Each call
-                // appends it again.
-                if (AddContextArg)
-                {
-                    mArgList.Add(new FcnArgInfo(DataType.TypeContext, false));
-                }
-
+                argInfo = new FcnArgInfo();
+                // After uppercasing, descriptive names such as "String" no longer match and
+                // become TypeObject; only three-letter codes survive.
+                s = items[i].Trim().ToUpper();
+                argInfo.IsByRef = s.StartsWith("O");
+                argInfo.ArgType = SALSymbolTable.MacroToTypeEnum(s.Substring(1));
+                mArgList.Add(argInfo);
             }
-            catch (Exception ex)
+
+            // The context argument always goes last, after the declared ones. Each call
+            // appends it again.
+            if (AddContextArg)
             {
-                throw ex;
+                mArgList.Add(new FcnArgInfo(DataType.TypeContext, false));
             }
         }
 
